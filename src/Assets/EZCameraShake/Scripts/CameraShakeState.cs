@@ -1,0 +1,8 @@
+namespace EZCameraShake {
+    public enum CameraShakeState {
+        FadingIn,
+        FadingOut,
+        Sustained,
+        Inactive
+    }
+}

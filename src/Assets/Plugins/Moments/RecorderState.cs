@@ -1,0 +1,7 @@
+namespace Moments {
+    public enum RecorderState {
+        Recording,
+        Paused,
+        PreProcessing
+    }
+}
