@@ -66,6 +66,7 @@ public class Helicopter_Control: MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        if (Vector3.Distance(jack.transform.position, transform.position) <= ActivationDistance) SetHeliActivation();
         if(HeliActivated)
         {
             if (!health.Heli_dead)
