@@ -63,7 +63,7 @@ namespace UnityEngine
             Physics.Step(Time.deltaTime);
             foreach (var d in doomed.Where(d => Time.time >= d.due).ToList()) { doomed.Remove(d); DestroyNow(d.obj); }
             inFrame = false;
-            if (pendingLoad != null && (pendingLoad.progress += 0.3f) >= 0.9f) pendingScene = pendingLoad.scene;
+            if (pendingLoad != null && (pendingLoad.progress += 0.1f) >= 0.9f) pendingScene = pendingLoad.scene;
             if (pendingScene >= 0) Load();
         }
 

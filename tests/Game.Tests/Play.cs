@@ -8,12 +8,12 @@ using Xunit;
 
 public static class Play
 {
-    // A fresh run: nothing kept from another test, no saved settings.
-    public static void Start()
+    // A new run: nothing kept from another run; a fresh one has no saved settings either.
+    public static void Start(bool fresh = true)
     {
         Engine.Reset();
         PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "game-tests.prefs");
-        PlayerPrefs.DeleteAll();
+        if (fresh) PlayerPrefs.DeleteAll();
         Game.Start();
     }
 
