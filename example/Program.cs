@@ -64,7 +64,9 @@ public static class Game
             case "axis": CrossPlatformInputManager.SetAxis(w[1], Num(2)); Engine.Frame(); break;
             case "wait": Engine.Run(Num(1)); break;
             case "goto":
-                GameObject.FindGameObjectWithTag("joy").transform.position = target.transform.position;
+                GameObject jack = GameObject.FindGameObjectWithTag("joy");
+                if (jack == null) { System.Console.WriteLine("no jack (tag joy) on the screen"); break; }
+                jack.transform.position = target.transform.position;
                 Engine.Frame();
                 break;
             case "aim": Aim(target.transform.position); break;
@@ -127,7 +129,7 @@ public static class Game
             {
                 const BindingFlags Flags = BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly;
                 foreach (FieldInfo f in ty.GetFields(Flags)) parts.Add(f.Name + "=" + Str(f.GetValue(c)));
-                foreach (PropertyInfo p in ty.GetProperties(Flags).Where(p => p.CanRead && p.GetIndexParameters().Length == 0))
+                foreach (PropertyInfo p in ty.GetProperties(Flags).Where(p => p.CanRead && p.GetIndexParameters().Length == 0 && p.Name != "isActiveAndEnabled"))
                 {
                     try { parts.Add(p.Name + "=" + Str(p.GetValue(c))); } catch { }
                 }
