@@ -181,6 +181,9 @@ namespace UnityEngine
                 foreach (Collider b in colliders)
                     if (a != b && !Related(a, b) && !(Body(b) && b.GetHashCode() < a.GetHashCode()) && Overlap(a, b))
                         now.Add((a, b));
+            // exits first: a body that leaves one trigger for another (a teleport) ends the old contact before the new
+            foreach (var (a, b) in contacts.Where(p => !now.Contains(p)).ToList())
+                if (a.Live && b.Live && (a.isTrigger || b.isTrigger)) { Tell(a, "OnTriggerExit", b); Tell(b, "OnTriggerExit", a); }
             foreach (var (a, b) in now)
             {
                 bool trigger = a.isTrigger || b.isTrigger;
@@ -189,8 +192,6 @@ namespace UnityEngine
                 Tell(a, trigger ? "OnTriggerEnter" : "OnCollisionEnter", b);
                 if (b.Live && a.Live) Tell(b, trigger ? "OnTriggerEnter" : "OnCollisionEnter", a);
             }
-            foreach (var (a, b) in contacts.Where(p => !now.Contains(p)).ToList())
-                if (a.Live && b.Live && (a.isTrigger || b.isTrigger)) { Tell(a, "OnTriggerExit", b); Tell(b, "OnTriggerExit", a); }
             contacts.Clear();
             contacts.UnionWith(now);
         }
