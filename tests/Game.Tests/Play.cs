@@ -17,6 +17,15 @@ public static class Play
         Game.Start();
     }
 
+    // From the menu into level n (opened first, as reaching it would), with the weapon chosen; past the intro fade.
+    public static string Level(int n, int weapon = 0)
+    {
+        PlayerPrefs.SetInt("L" + n + "Open", 1);
+        Do("wait 9", "Play_Menu", "Continue_Menu");
+        for (int i = 0; i < weapon; i++) Do("Next_Menu");
+        return Do("Select_Menu", "Continue_Menu", "loc" + n, "Play_SubLevel", "wait 1.5");
+    }
+
     public static string Do(params string[] commands) => string.Concat(commands.Select(Game.Do));
 
     public static GameObject Obj(string name) =>
