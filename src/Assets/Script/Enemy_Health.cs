@@ -75,5 +75,6 @@ public class Enemy_Health : MonoBehaviour {
     void OnEnable()
     {
         dead=false;
+        currentHealth = startingHealth;
     }
 }

@@ -75,5 +75,6 @@ public class Enemy_Health_1 : MonoBehaviour {
     void OnEnable()
     {
         dead=false;
+        currentHealth = startingHealth;
     }
 }

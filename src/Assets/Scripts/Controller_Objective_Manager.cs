@@ -137,6 +137,7 @@ public class Objecive_Mgr : MonoBehaviour {
                 level_2[1] = false;
                 level_2[2] = false;
                 L2_Status = false;
+                Tank_Designated = false;
                 break;
             case 3:
                 text_obj_1.text = "Find the C4 chargers";
