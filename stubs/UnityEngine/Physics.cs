@@ -12,8 +12,27 @@ namespace UnityEngine
         public bool isTrigger;
         public Vector3 center;
         internal Vector3 Center => transform.TransformPoint(center);
-        internal abstract Vector3 Closest(Vector3 p);
-        internal abstract bool Hit(Ray ray, out float distance);
+        internal virtual Vector3 Extent => Vector3.zero; // the shape is a box around the center, unless overridden
+        internal virtual Vector3 Closest(Vector3 p)
+        {
+            Vector3 c = Center, h = Extent;
+            return new Vector3(Mathf.Clamp(p.x, c.x - h.x, c.x + h.x), Mathf.Clamp(p.y, c.y - h.y, c.y + h.y), Mathf.Clamp(p.z, c.z - h.z, c.z + h.z));
+        }
+        internal virtual bool Hit(Ray ray, out float distance)
+        {
+            Vector3 c = Center, h = Extent;
+            float near = 0, far = float.PositiveInfinity;
+            float[] o = { ray.origin.x, ray.origin.y, ray.origin.z }, d = { ray.direction.x, ray.direction.y, ray.direction.z };
+            float[] lo = { c.x - h.x, c.y - h.y, c.z - h.z }, hi = { c.x + h.x, c.y + h.y, c.z + h.z };
+            for (int i = 0; i < 3; i++)
+            {
+                if (Math.Abs(d[i]) < 1e-6f) { if (o[i] < lo[i] || o[i] > hi[i]) { distance = 0; return false; } continue; }
+                float t1 = (lo[i] - o[i]) / d[i], t2 = (hi[i] - o[i]) / d[i];
+                near = Math.Max(near, Math.Min(t1, t2)); far = Math.Min(far, Math.Max(t1, t2));
+            }
+            distance = near;
+            return near <= far;
+        }
         internal bool Contains(Vector3 p) => (Closest(p) - p).magnitude < 1e-4f;
         internal bool Live => enabled && !destroyed && gameObject.activeInHierarchy && !gameObject.asset;
     }
@@ -39,36 +58,15 @@ namespace UnityEngine
     public class BoxCollider : Collider
     {
         public Vector3 size = Vector3.one;
-        internal virtual Vector3 Half => Vector3.Scale(size, transform.lossyScale) / 2;
-        internal Vector3 Extent => Abs(Half);
+        internal override Vector3 Extent => Abs(Vector3.Scale(size, transform.lossyScale) / 2);
         static Vector3 Abs(Vector3 v) => new Vector3(Math.Abs(v.x), Math.Abs(v.y), Math.Abs(v.z));
-        internal override Vector3 Closest(Vector3 p)
-        {
-            Vector3 c = Center, h = Extent;
-            return new Vector3(Mathf.Clamp(p.x, c.x - h.x, c.x + h.x), Mathf.Clamp(p.y, c.y - h.y, c.y + h.y), Mathf.Clamp(p.z, c.z - h.z, c.z + h.z));
-        }
-        internal override bool Hit(Ray ray, out float distance)
-        {
-            Vector3 c = Center, h = Extent;
-            float near = 0, far = float.PositiveInfinity;
-            float[] o = { ray.origin.x, ray.origin.y, ray.origin.z }, d = { ray.direction.x, ray.direction.y, ray.direction.z };
-            float[] lo = { c.x - h.x, c.y - h.y, c.z - h.z }, hi = { c.x + h.x, c.y + h.y, c.z + h.z };
-            for (int i = 0; i < 3; i++)
-            {
-                if (Math.Abs(d[i]) < 1e-6f) { if (o[i] < lo[i] || o[i] > hi[i]) { distance = 0; return false; } continue; }
-                float t1 = (lo[i] - o[i]) / d[i], t2 = (hi[i] - o[i]) / d[i];
-                near = Math.Max(near, Math.Min(t1, t2)); far = Math.Min(far, Math.Max(t1, t2));
-            }
-            distance = near;
-            return near <= far;
-        }
     }
 
-    public class CharacterController : BoxCollider
+    public class CharacterController : Collider
     {
         public float radius = 0.5f, height = 2f;
         public bool isGrounded { get; private set; }
-        internal override Vector3 Half => new Vector3(radius, height / 2, radius);
+        internal override Vector3 Extent => new Vector3(radius, height / 2, radius);
         public void Move(Vector3 motion)
         {
             Vector3 p = transform.position + motion;
@@ -151,7 +149,7 @@ namespace UnityEngine
         {
             if (a is SphereCollider s) return (b.Closest(s.Center) - s.Center).magnitude <= s.R;
             if (b is SphereCollider) return Overlap(b, a);
-            Vector3 d = a.Center - b.Center, e = ((BoxCollider)a).Extent + ((BoxCollider)b).Extent;
+            Vector3 d = a.Center - b.Center, e = a.Extent + b.Extent;
             return Math.Abs(d.x) <= e.x && Math.Abs(d.y) <= e.y && Math.Abs(d.z) <= e.z;
         }
 
