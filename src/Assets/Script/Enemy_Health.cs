@@ -61,6 +61,8 @@ public class Enemy_Health : MonoBehaviour {
             game_mgr.GetComponent<Game_Manaer>().ScoreUpdate(100);
 			game_mgr.GetComponent<Game_Manaer>().Generate_instant_score(100);
 			GetComponentInParent<Level1EnemyACt>().Track_And_Update_Kills ();
+            if (GetComponent<Enemy_Ai_Controller>() != null)
+                GetComponent<Enemy_Ai_Controller>().ApplyDead();
             StartCoroutine(Deactivate());
             dead = true;
 		}
