@@ -10,6 +10,7 @@ using UnityEngine;
 using UnityEngine.Audio;
 using UnityEngine.UI;
 using UnityStandardAssets.Characters.ThirdPerson;
+using static Parts;
 
 public static class GameScene
 {
@@ -17,17 +18,6 @@ public static class GameScene
 
     static Vector3 V(float x, float y, float z) => new Vector3(x, y, z);
     static Vector3 Origin(int level) => V(0, 0, level * 1000); // level 1..6; checkpoint chkpnt(level-1)
-
-    static GameObject Obj(string name, Transform parent, Vector3 pos, bool active = true, string tag = null, string layer = null)
-    {
-        var go = new GameObject(name);
-        if (parent != null) go.transform.SetParent(parent);
-        go.transform.localPosition = pos;
-        if (tag != null) go.tag = tag;
-        if (layer != null) go.layer = LayerMask.NameToLayer(layer);
-        go.SetActive(active);
-        return go;
-    }
 
     // Adds a component; the project's own scripts get their empty art and sound fields filled at the end.
     static T Add<T>(GameObject go) where T : Component, new()
@@ -61,22 +51,6 @@ public static class GameScene
         rb.isKinematic = kinematic;
         return rb;
     }
-
-    static Text Label(string name, Transform parent, string text = "", bool active = true, string tag = null)
-    {
-        Text t = Obj(name, parent, Vector3.zero, active, tag).AddComponent<Text>();
-        t.text = text;
-        return t;
-    }
-
-    static Image Picture(string name, Transform parent, string sprite = null, bool active = true, string tag = null)
-    {
-        Image i = Obj(name, parent, Vector3.zero, active, tag).AddComponent<Image>();
-        if (sprite != null) i.sprite = new Sprite { name = sprite };
-        return i;
-    }
-
-    static GameObject Button(string name, Transform parent, bool active = true) => Picture(name, parent, "Button", active).gameObject;
 
     // For the numbered fields (door_panel_1, T72_2_Position ...): set by name, field by field.
     static void Set(object target, string field, object value) => target.GetType().GetField(field).SetValue(target, value);

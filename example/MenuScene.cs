@@ -3,41 +3,10 @@
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
+using static Parts;
 
 public static class MenuScene
 {
-    static GameObject Obj(string name, Transform parent = null, bool active = true)
-    {
-        var go = new GameObject(name);
-        if (parent != null) go.transform.SetParent(parent);
-        go.SetActive(active);
-        return go;
-    }
-
-    static Text Label(string name, Transform parent, string text = "")
-    {
-        Text t = Obj(name, parent).AddComponent<Text>();
-        t.text = text;
-        return t;
-    }
-
-    static Image Picture(string name, Transform parent, string sprite = null)
-    {
-        Image i = Obj(name, parent).AddComponent<Image>();
-        if (sprite != null) i.sprite = new Sprite { name = sprite };
-        return i;
-    }
-
-    static Slider Bar(string name, Transform parent) => Obj(name, parent).AddComponent<Slider>();
-
-    // A UI button: its image, and the Animator that the scripts give the "Press" trigger.
-    static GameObject Button(string name, Transform parent)
-    {
-        GameObject b = Picture(name, parent, "Button").gameObject;
-        b.AddComponent<Animator>();
-        return b;
-    }
-
     public static void Build()
     {
         // Kept across scenes by its own Awake; like Unity, loading the menu again makes another one,
@@ -66,13 +35,13 @@ public static class MenuScene
         GameObject room = flow.Selection_Room = Obj("Selection_Room");
         sound.source_menu = room.AddComponent<AudioSource>();
         sound.source_menu.clip = new AudioClip { name = "Room_Music" };
-        flow.CharacterCamObj = Obj("CharacterCamObj", room.transform, false);
+        flow.CharacterCamObj = Obj("CharacterCamObj", room.transform, active: false);
         flow.CharacterCamObj.AddComponent<Camera>();
-        flow.magicring = Obj("magicring", room.transform, false);
-        chars.characters = new[] { Obj("Jack", flow.CharacterCamObj.transform), Obj("Rohn", flow.CharacterCamObj.transform, false) };
-        flow.weaponholder = Obj("weaponholder", room.transform, false);
+        flow.magicring = Obj("magicring", room.transform, active: false);
+        chars.characters = new[] { Obj("Jack", flow.CharacterCamObj.transform), Obj("Rohn", flow.CharacterCamObj.transform, active: false) };
+        flow.weaponholder = Obj("weaponholder", room.transform, active: false);
         guns.weapons = new[] { "AK-47", "M4A1", "Skorpion", "UMP-45", "Bazooka" }
-            .Select((n, i) => Obj(n, flow.weaponholder.transform, i == 0)).ToArray();
+            .Select((n, i) => Obj(n, flow.weaponholder.transform, active: i == 0)).ToArray();
 
         // The screen.
         Transform ui = Obj("Canvas").transform;
@@ -88,17 +57,17 @@ public static class MenuScene
         flow.Share_menu = Button("Share_Menu", bottom);
         flow.quit_menu = Button("Quit_Menu", bottom);
 
-        Transform buttons = (flow.menu_select_buttons = flow.Buttons_Menu = Obj("menu_select_buttons", ui, false)).transform;
+        Transform buttons = (flow.menu_select_buttons = flow.Buttons_Menu = Obj("menu_select_buttons", ui, active: false)).transform;
         chars.Back_Menu = guns.Back_Menu = Button("Back_Menu", buttons);
         chars.Next_Menu = guns.Next_Menu = flow.Next_Menu = Button("Next_Menu", buttons);
         chars.Select_Menu = guns.Select_Menu = flow.SelectButton = Button("Select_Menu", buttons);
         flow.continue_menu = flow.ContButton = Button("Continue_Menu", buttons);
-        flow.characterselectimage = flow.weaponselectimg = Obj("characterselectimage", ui, false);
+        flow.characterselectimage = flow.weaponselectimg = Obj("characterselectimage", ui, active: false);
         flow.Select_Title = Label("Select_Title", flow.characterselectimage.transform);
         flow.Name_Title = chars.name_text = guns.name_text = Label("Name_Title", flow.characterselectimage.transform);
         flow.Text_Names = flow.Name_Title.gameObject;
 
-        Transform charPanel = (flow.Charinfopanel = chars.charinfopanel = Obj("Charinfopanel", ui, false)).transform;
+        Transform charPanel = (flow.Charinfopanel = chars.charinfopanel = Obj("Charinfopanel", ui, active: false)).transform;
         flow.bigdaddyimage = Picture("bigdaddyimage", charPanel, "bigdaddy").gameObject;
         chars.Strength = Label("Char_Strength", charPanel);
         chars.accuracy = Label("Char_Accuracy", charPanel);
@@ -111,7 +80,7 @@ public static class MenuScene
         flow.coming_soon = chars.Coming_Soon = Label("Coming_Soon", charPanel, "Coming Soon").gameObject;
         flow.coming_soon.SetActive(false);
 
-        Transform weaponPanel = (flow.weponinfopanel = flow.weaponinfo = guns.weaponinfopanel = Obj("weponinfopanel", ui, false)).transform;
+        Transform weaponPanel = (flow.weponinfopanel = flow.weaponinfo = guns.weaponinfopanel = Obj("weponinfopanel", ui, active: false)).transform;
         guns.range = Label("Weapon_Range", weaponPanel);
         guns.damage = Label("Weapon_Damage", weaponPanel);
         guns.accuracy = Label("Weapon_Accuracy", weaponPanel);
@@ -121,7 +90,7 @@ public static class MenuScene
         guns.Skills_Star = Picture("Weapon_Stars", weaponPanel);
         guns.weapon_usage_txt = Label("Weapon_Usage", weaponPanel);
 
-        Transform levelPanel = (flow.level_panel = Obj("level_panel", ui, false)).transform;
+        Transform levelPanel = (flow.level_panel = Obj("level_panel", ui, active: false)).transform;
         for (int i = 1; i <= 6; i++) Button("loc" + i, levelPanel);
         levels.text_description = Label("Level_Description", levelPanel);
         levels.text_bonus = Label("Level_Bonus", levelPanel);
@@ -130,18 +99,18 @@ public static class MenuScene
         levels.image_stars = Picture("Level_Stars", levelPanel);
         levels.playsubbutton = flow.play_sublevel = Button("Play_SubLevel", levelPanel);
 
-        Transform loading = (flow.loading_panel = Obj("loading_panel", ui, false)).transform;
+        Transform loading = (flow.loading_panel = Obj("loading_panel", ui, active: false)).transform;
         Label("Loading_Text", loading, "Loading...");
         flow.slider = Bar("Loading_Slider", loading);
 
-        Transform help = (flow.Help_panel = Obj("Help_panel", ui, false)).transform;
+        Transform help = (flow.Help_panel = Obj("Help_panel", ui, active: false)).transform;
         Label("Help_Text", help, "Move with the left stick, aim with the right, shoot, and complete each level's objectives.");
         Button("Back_Help", help);
-        Transform settingsPanel = (flow.Settings_Panel = Obj("Settings_Panel", ui, false)).transform;
+        Transform settingsPanel = (flow.Settings_Panel = Obj("Settings_Panel", ui, active: false)).transform;
         Label("High_Score_Label", settingsPanel, "High Score");
         settings.high_score = Label("High_Score", settingsPanel);
         flow.back_settings = Button("Settings_Back", settingsPanel);
-        Transform about = (flow.About_Panel = Obj("About_Panel", ui, false)).transform;
+        Transform about = (flow.About_Panel = Obj("About_Panel", ui, active: false)).transform;
         Label("About_Text", about, "Gun Shooter: The Amazing Action Adventure");
         flow.about_back = Button("About_Back", about);
 
