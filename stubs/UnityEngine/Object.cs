@@ -38,7 +38,6 @@ namespace UnityEngine
             if (go != null) go.transform.root.gameObject.kept = true;
         }
 
-        public static T Instantiate<T>(T original) where T : Object => Instantiate(original, PositionOf(original), RotationOf(original));
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             GameObject source = original as GameObject ?? (original as Component).gameObject;
@@ -46,8 +45,6 @@ namespace UnityEngine
             if (original is GameObject) return copy as T;
             return copy.GetComponent(original.GetType()) as T;
         }
-        static Vector3 PositionOf(Object o) => (o as GameObject ?? (o as Component).gameObject).transform.position;
-        static Quaternion RotationOf(Object o) => (o as GameObject ?? (o as Component).gameObject).transform.rotation;
     }
 
     public sealed class GameObject : Object
@@ -57,7 +54,6 @@ namespace UnityEngine
         public int layer;
         public string tag = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -112,7 +108,6 @@ namespace UnityEngine
         }
 
         public static GameObject FindGameObjectWithTag(string t) => Engine.Objects.FirstOrDefault(o => o.tag == t && o.activeInHierarchy);
-        public static GameObject Find(string n) => Engine.Objects.FirstOrDefault(o => o.name == n && o.activeInHierarchy);
 
         public void SendMessage(string method) => SendMessage(method, null);
         public void SendMessage(string method, object value)
@@ -134,7 +129,6 @@ namespace UnityEngine
         public T GetComponent<T>() where T : class => gameObject.GetComponent<T>();
         public T GetComponentInChildren<T>() where T : class => gameObject.GetComponentInChildren<T>();
         public T GetComponentInParent<T>() where T : class => gameObject.GetComponentInParent<T>();
-        public void SendMessage(string method, object value = null) => gameObject.SendMessage(method, value);
     }
 
     public class Transform : Component
@@ -179,7 +173,6 @@ namespace UnityEngine
             return new Vector3(l.x / s.x, l.y / s.y, l.z / s.z);
         }
         public void LookAt(Vector3 target) { if (target != position) rotation = Quaternion.LookRotation(target - position); }
-        public void LookAt(Transform target) => LookAt(target.position);
     }
 
     public class Behaviour : Component
