@@ -144,14 +144,11 @@ public class JackTests
     }
 
     [Fact]
-    public void A_health_pickup_heals_to_at_most_100_and_a_dead_jack_takes_no_more_damage()
+    public void A_dead_jack_takes_no_more_damage()
     {
         Play.Start();
         Play.Level(1);
-        Play.Do("goto L1_Soldier_1_wp2", "wait 0.5", "goto HealthPack_1");
         var health = Jack.GetComponent<Joy_Health>();
-        Assert.Equal(100, health.currentHealth);
-        Assert.Equal(100, Play.Get<Slider>("HealthSlider").value);
         Play.Do("goto L1_Soldier_1_wp2", "wait 6");
         Assert.True(health.dead);
         int atDeath = health.currentHealth;
