@@ -92,7 +92,7 @@ public static class Game
     }
 
     // By name among the scene's objects, an active one first.
-    static GameObject Find(string name) =>
+    public static GameObject Find(string name) =>
         Engine.Objects.FirstOrDefault(o => o != null && o.name == name && o.activeInHierarchy)
         ?? Engine.Objects.FirstOrDefault(o => o != null && o.name == name);
 

@@ -28,8 +28,7 @@ public static class Play
 
     public static string Do(params string[] commands) => string.Concat(commands.Select(Game.Do));
 
-    public static GameObject Obj(string name) =>
-        Engine.Objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy) ?? Engine.Objects.First(o => o.name == name);
+    public static GameObject Obj(string name) => Game.Find(name) ?? throw new System.ArgumentException("no object " + name);
 
     public static T Get<T>(string name) where T : class => Obj(name).GetComponent<T>();
 }
