@@ -55,9 +55,8 @@ namespace UnityEngine
                 if (b.live && !b.started) { b.started = true; Call(b, "Start"); }
             if (Time.deltaTime > 0) Each(behaviours, "FixedUpdate");
             Each(behaviours, "Update");
-            foreach (MonoBehaviour m in behaviours.OfType<MonoBehaviour>())
-                foreach (Coroutine c in m.coroutines.ToList())
-                    if (m.gameObject.activeInHierarchy && !m.destroyed) c.Step();
+            foreach (var (m, c) in behaviours.OfType<MonoBehaviour>().SelectMany(m => m.coroutines.Select(c => (m, c))).OrderBy(p => p.c.waitBegan).ToList())
+                if (m.gameObject.activeInHierarchy && !m.destroyed) c.Step();
             foreach (MonoBehaviour m in behaviours.OfType<MonoBehaviour>()) m.coroutines.RemoveAll(c => c.done);
             Each(behaviours, "LateUpdate");
             Physics.Step(Time.deltaTime);

@@ -218,6 +218,8 @@ namespace UnityEngine
     {
         internal readonly IEnumerator routine;
         internal bool done;
+        internal long waitBegan; // coroutines that come due in one frame resume in the order their waits began
+        static long waits;
         internal Coroutine(IEnumerator r) { routine = r; }
 
         internal bool Ready
@@ -234,7 +236,7 @@ namespace UnityEngine
 
         internal void Step()
         {
-            if (!done && Ready && !routine.MoveNext()) done = true;
+            if (!done && Ready) { done = !routine.MoveNext(); waitBegan = ++waits; }
         }
     }
 

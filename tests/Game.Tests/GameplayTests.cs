@@ -42,6 +42,7 @@ public class GameplayTests
         Assert.Equal("Ok so this is Industrial Plant", Text("ins_text"));
         Play.Do("wait 4");
         Assert.Equal("Designate industrial tanks here for our air support team", Text("ins_text"));
+        Assert.True(On("ins_panel")); // not hidden by the last message's end, due in the same frame
         Play.Do("wait 12");
         Assert.False(On("Help_Panel"));
         Play.Do("wait 1.5");
