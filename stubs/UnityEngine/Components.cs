@@ -68,6 +68,7 @@ namespace UnityEngine
         public float remainingDistance => hasPath ? Vector3.Distance(transform.position, destination) : 0f;
         public bool SetDestination(Vector3 target) { destination = target; hasPath = true; return true; }
         public void Stop() => isStopped = true;
+        internal override void Disabled() { hasPath = false; isStopped = false; } // off the navmesh: shown again, it starts afresh
         internal void Step(float dt)
         {
             Vector3 d = destination - transform.position;

@@ -103,6 +103,9 @@ public class GameplayTests
         Assert.Equal("chkbox_empty", Sprite("status_obj_2"));
         Assert.True(Play.Obj("L1_Soldier_1").activeSelf);
         Assert.Equal(0, Play.Get<Level1EnemyACt>("Level_1_Enemy").Kills);
+        Vector3 revived = Play.Obj("L1_Soldier_1").transform.position;
+        Play.Do("wait 1");
+        Assert.NotEqual(revived, Play.Obj("L1_Soldier_1").transform.position); // he walks again
         Play.Do("goto L1_Soldier_1_wp1", "aim L1_Soldier_1", "hold Shoot 1.5", "wait 3");
         Assert.False(Play.Obj("L1_Soldier_1").activeSelf);
 
