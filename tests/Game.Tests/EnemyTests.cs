@@ -170,18 +170,23 @@ public class EnemyTests
     }
 
     [Fact]
-    public void The_combat_vehicle_takes_shots_and_destroyed_gives_200_and_the_level_five_objective()
+    public void The_combat_vehicle_takes_shots_and_destroyed_gives_200_and_the_level_five_objective_again_after_a_retry()
     {
         Play.Start();
         Play.Level(5, 2); // Skorpion: 20 a shot, range 50
-        Play.Do("axis Vertical_1 1", "wait 5", "axis Vertical_1 0", "aim CombatVehicle", "Shoot");
         var cv = Play.Get<Combat_Vehicle_Health>("CombatVehicle");
-        Assert.Equal(60, cv.currentHealth);
-        Play.Do("wait 0.2", "Shoot", "wait 0.2", "Shoot");
-        Assert.Equal("200", Text("ScoreText"));
-        Assert.Equal("chekbox", Status(3));
-        Play.Do("wait 3");
-        Assert.False(cv.gameObject.activeSelf);
+        foreach (string score in new[] { "200", "400" })
+        {
+            Play.Do("axis Vertical_1 1", "wait 5", "axis Vertical_1 0", "aim CombatVehicle", "Shoot");
+            Assert.Equal(60, cv.currentHealth);
+            Play.Do("wait 0.2", "Shoot", "wait 0.2", "Shoot");
+            Assert.Equal(score, Text("ScoreText"));
+            Assert.Equal("chekbox", Status(3));
+            Play.Do("wait 3");
+            Assert.False(cv.gameObject.activeSelf);
+            Play.Do("Pause", "Retry_Pause");
+            Assert.Equal("chkbox_empty", Status(3));
+        }
     }
 
     [Fact]

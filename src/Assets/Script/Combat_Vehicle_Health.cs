@@ -25,6 +25,11 @@ public class Combat_Vehicle_Health : MonoBehaviour {
         game_mgr = GameObject.FindGameObjectWithTag("Game_manager");
 	}
 
+	void OnEnable ()
+	{
+		ResetCVHealth();
+	}
+
 	public void ApplyDamage (int amount,Vector3 hitttpoint)
 	{
 		if(currentHealth <= 0)
