@@ -120,7 +120,7 @@ public static class Game
 
     static void ShowObject(GameObject o)
     {
-        System.Console.WriteLine($"{o.name}: active={o.activeInHierarchy} position={o.transform.position} tag={o.tag}");
+        System.Console.WriteLine($"{o.name}: active={o.activeInHierarchy} position={o.transform.position} rotation={o.transform.eulerAngles} tag={o.tag}");
         foreach (Component c in o.GetComponents<Component>())
         {
             if (c is Transform) continue;
