@@ -11,8 +11,8 @@ public class EnemyTests
     static string Status(int i) => Play.Get<Image>("status_obj_" + i).sprite.name;
     static int Health => Play.Get<Joy_Health>("jack").currentHealth;
     static int Count(string name) => Engine.Objects.Count(o => o != null && o.name == name && o.activeInHierarchy);
-    // Aim and fire: a press past the weapon's fire rate shoots twice (press and hold), UMP-45: 2 x 50.
-    static void Shoot(string target) => Play.Do("wait 0.2", "aim " + target, "Shoot");
+    // Aim and fire: held 0.2 s, two shots at the fire rate of 0.1 s, UMP-45: 2 x 50.
+    static void Shoot(string target) => Play.Do("wait 0.2", "aim " + target, "hold Shoot 0.2");
 
     // Level 6: at the anti-air gun, in its camera, ten aimed shots of 10 bring the gunship down.
     static void DownTheGunship()
@@ -177,9 +177,9 @@ public class EnemyTests
         var cv = Play.Get<Combat_Vehicle_Health>("CombatVehicle");
         foreach (string score in new[] { "200", "400" })
         {
-            Play.Do("axis Vertical_1 1", "wait 5", "axis Vertical_1 0", "aim CombatVehicle", "Shoot");
+            Play.Do("axis Vertical_1 1", "wait 5", "axis Vertical_1 0", "aim CombatVehicle", "hold Shoot 0.2");
             Assert.Equal(60, cv.currentHealth);
-            Play.Do("wait 0.2", "Shoot", "wait 0.2", "Shoot");
+            Play.Do("wait 0.2", "hold Shoot 0.2", "wait 0.2", "Shoot");
             Assert.Equal(score, Text("ScoreText"));
             Assert.Equal("chekbox", Status(3));
             Play.Do("wait 3");
@@ -218,6 +218,8 @@ public class EnemyTests
         Assert.True(Play.Obj("Esc_Heli").activeSelf);
         Play.Do("wait 2");
         Assert.Equal("1000", Text("ScoreText")); // the crash counts once
+        Play.Do("wait 7"); // fallen below 5: one crash blast
+        Assert.Equal(1, Count("HeliCrashExplosion(Clone)"));
 
         Play.Do("AntiAirButton");
         Assert.True(Play.Get<Camera>("MainCamera").enabled);

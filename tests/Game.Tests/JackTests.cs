@@ -17,15 +17,18 @@ public class JackTests
         Play.Start();
         Play.Level(1);
         var guard = Play.Get<Enemy_Health_1>("L1_Guard"); // 48 ahead
-        Play.Do("aim L1_Guard", "Shoot");
-        Assert.Equal("38/5", Text("Tbullet")); // a tap fires on GetButton and on GetButtonDown
+        Play.Do("aim L1_Soldier_2", "Shoot");
+        Assert.Equal("39/5", Text("Tbullet")); // a tap fires once
         Assert.True(Count("MuzzleFlash(Clone)") > 0);
-        Assert.True(Played("GameManager", "ak47_multi"));
+        Assert.True(Played("GameManager", "ak47_single"));
+        Vector3 toAim = Play.Obj("Aim").transform.position - Jack.transform.position;
+        Assert.Equal(Mathf.Atan2(toAim.x, toAim.z) * Mathf.Rad2Deg, Jack.transform.eulerAngles.y, 1); // he turns to the aim
+        Play.Do("aim L1_Guard", "Shoot");
         Assert.Equal(100, guard.currentHealth); // AK-47 reaches 20
         Play.Do("weapons", "weapons", "aim L1_Guard", "Shoot");
         Assert.True(Play.Obj("weapon_Skorpion").activeSelf);
         Assert.False(Play.Obj("weapon_AK47").activeSelf);
-        Assert.Equal(40, guard.currentHealth); // Skorpion reaches 50, 30 a shot
+        Assert.Equal(70, guard.currentHealth); // Skorpion reaches 50, 30 a shot
     }
 
     [Fact]
@@ -34,7 +37,7 @@ public class JackTests
         Play.Start();
         Play.Level(1);
         Play.Do("aim L1_Guard", "hold Shoot 1"); // 30 frames held, a shot each 0.1 s
-        Assert.Equal("29/5", Text("Tbullet"));
+        Assert.Equal("30/5", Text("Tbullet"));
         Play.Do("hold Shoot 3.5");
         Assert.Equal("0/5", Text("Tbullet"));
         Assert.Equal("Bullets Finished Soldier", Text("ins_text"));
@@ -216,6 +219,7 @@ public class JackTests
         Play.Do("hold Shoot 1"); // 10 a shot, one each 0.3 s
         Assert.Equal(60, heli.currenthealth);
         Assert.True(Played("jack", "antiair"));
+        Assert.InRange(cam.fieldOfView, jc.Orig_field_of_view - 10, jc.Orig_field_of_view - 5); // zoomed in a little
         Vector3 toHeli = (heli.transform.position - cam.transform.position).normalized;
         Assert.True(Vector3.Dot(cam.transform.forward, toHeli) > 0.99f);
         Play.Do("hold Shoot 2");
@@ -246,14 +250,21 @@ public class JackTests
             c.antiairgun = Play.Obj("AntiAirGun"); c.maincam = cam;
             c.ui_im = Play.Obj("Aim"); // the crosshair: here a screen point is its world point
             c.Firepoint = fire.firepoint; c.particlesystem1 = fire.muzzle; c.bulletshot = shot;
+            c.fireclip = new AudioClip { name = "fireclip" };
         });
         Jack.GetComponent<jack_inventory_mgr>().Bullets = 10; // the old controllers count this field
-        Play.Do("aim Turret", "Shoot");
+        Play.Do("wait 1", "aim Turret", "Shoot"); // past jack's start sound
         Assert.Equal(98, turretHealth.currenthealth);
         Assert.Equal(200, Jack.GetComponent<Joy_Score>().Score);
         var flying = Play.Get<ShotBehavior>("Shot(Clone)");
         Assert.True(flying.move);
         Assert.True(flying.transform.position.z > 1001);
+        Assert.True(Played("jack", "fireclip"));
+        Play.Do("goto AntiAirGun", "Walk", "wait 1");
+        Assert.True(jc.IsOnAntiAirGun);
+        Assert.InRange(cam.fieldOfView, jc.Orig_field_of_view - 10, jc.Orig_field_of_view - 5); // zoomed in a little
+        Play.Do("Walk");
+        Assert.False(jc.IsOnAntiAirGun);
         Play.Do("goto L1_Soldier_1_wp2", "wait 5.5");
         Assert.True(jc.GameOver);
         Assert.Contains("Dead", Play.Get<Animator>("jack").triggers);

@@ -99,7 +99,7 @@ public class Joy_Controller : MonoBehaviour {
     }
 
     void Update () {
-        
+        Look_For_Anti_Air_Gun();
     }
 
     void FixedUpdate () {
@@ -109,8 +109,6 @@ public class Joy_Controller : MonoBehaviour {
             Application.Quit();
         }
 
-        Look_For_Anti_Air_Gun();
-       
         if (IsOnAntiAirGun == false)
         {
             cam.fieldOfView = Orig_field_of_view;
@@ -292,7 +290,7 @@ public class Joy_Controller : MonoBehaviour {
     public void AntiAirgunView()
     {
 
-        float endfieldofview = -cam.fieldOfView + 10;
+        float endfieldofview = Orig_field_of_view - 10;
 
         cam.fieldOfView = Mathf.Lerp(cam.fieldOfView, endfieldofview, Time.deltaTime);
         antiairotation = Quaternion.LookRotation(helidir);

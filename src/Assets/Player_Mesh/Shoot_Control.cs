@@ -138,7 +138,7 @@ public class jack_fire_control : MonoBehaviour {
 			{
 				if (GetComponent<jack_inventory_mgr> ().CanFireBullets ()) {
 
-					if (Time.time > nextfire) {
+					if (Time.time > nextfire && !CrossPlatformInputManager.GetButtonDown ("Shoot")) {
 						shooting= true;
 
 						                  
@@ -177,7 +177,7 @@ public class jack_fire_control : MonoBehaviour {
 			jack.transform.localRotation = Quaternion.Euler (0, 0, 0);
 		}
 
-		if (CrossPlatformInputManager.GetButtonDown ("Shoot") && weaponindex != 4) {
+		if (CrossPlatformInputManager.GetButtonDown ("Shoot") && weaponindex != 4 && Time.time > nextfire) {
 
 			if(GetComponent<jack_inventory_mgr>().CanFireBullets()){
 
@@ -189,6 +189,7 @@ public class jack_fire_control : MonoBehaviour {
 
 			anim.SetBool ("Shooting", shooting);
 			rot = jack.transform.rotation;
+			nextfire = Time.time + firerate;
 			Fire ();
 				GetComponent<jack_inventory_mgr> ().Update_BulletsFire ();
 
@@ -304,7 +305,7 @@ public class jack_fire_control : MonoBehaviour {
 	void Rotate_To_Fire()
 	{
 
-        jack.transform.LookAt(Aim.transform.TransformPoint(Aim.transform.localPosition));
+        jack.transform.LookAt(Aim.transform.position);
         transform.rotation = Quaternion.Euler (0, transform.rotation.eulerAngles.y, 0);
 		StartCoroutine ("WaitforRotationRevert");
 

@@ -49,6 +49,7 @@ public class Joy_Controller_old : MonoBehaviour
 
 	public bool shoot;
 	public bool bombshoot;
+	private bool bombdown;
 
 	public AudioSource audiosource;
 
@@ -115,6 +116,13 @@ public class Joy_Controller_old : MonoBehaviour
 	}
 	
 	
+	private void Update()
+	{
+		Look_For_Anti_Air_Gun();
+		if (CrossPlatformInputManager.GetButtonDown("Bomb1"))
+			bombdown = true;
+	}
+	
 	private void FixedUpdate()
 	{
 		if(CrossPlatformInputManager.GetButton("Quit"))
@@ -122,7 +130,6 @@ public class Joy_Controller_old : MonoBehaviour
         	Application.Quit();
         }
         	
-        Look_For_Anti_Air_Gun();
 
         if(!IsOnAntiAirGun)
 		{
@@ -179,6 +186,7 @@ public class Joy_Controller_old : MonoBehaviour
 						{
 							audiosource.clip = fireclip;
 							audiosource.volume = 0.1f;
+							audiosource.Play();
 						}
 					}
 				}
@@ -192,7 +200,7 @@ public class Joy_Controller_old : MonoBehaviour
 			}
 
 			
-			if (CrossPlatformInputManager.GetButtonDown("Bomb1"))
+			if (bombdown)
 			{
 				if (GetComponent<jack_inventory_mgr>().Grenades > 0)
 				{
@@ -226,6 +234,7 @@ public class Joy_Controller_old : MonoBehaviour
 
             }
         }
+        bombdown = false;
 	}
 
 
@@ -280,7 +289,7 @@ public class Joy_Controller_old : MonoBehaviour
 
 	public void AntiAirgunView ()
 	{
-		float zoomTarget = -cam.fieldOfView + 10;
+		float zoomTarget = Orig_field_of_view - 10;
 		cam.fieldOfView = Mathf.Lerp(cam.fieldOfView, zoomTarget, Time.deltaTime);
 		antiairotation = Quaternion.LookRotation(helidir);
 		cam.transform.rotation = Quaternion.Slerp(cam.transform.rotation, antiairotation, Time.deltaTime * 50);

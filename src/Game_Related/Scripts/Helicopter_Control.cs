@@ -40,6 +40,7 @@ public class Helicopter_Control: MonoBehaviour
     public AudioClip Heliclip;
     public AudioClip bgMusic;
     public bool crashed;
+    private bool crashexploded;
 
     public bool soundplayed;
 
@@ -120,7 +121,7 @@ public class Helicopter_Control: MonoBehaviour
         y = y + 5f;
         rot = Quaternion.Euler(10f, y, 0f);
         transform.rotation = Quaternion.Slerp(transform.rotation, rot, Time.deltaTime * 2);
-        if (transform.position.y < 5)
+        if (transform.position.y < 5 && !crashexploded)
         {
             if (!HelicopterSound.isPlaying && !soundplayed)
             {
@@ -133,6 +134,7 @@ public class Helicopter_Control: MonoBehaviour
             newexplosion = (GameObject)Instantiate(crashexplosion, transform.position, transform.rotation);
             Destroy(newexplosion, 2);
             StartCoroutine(Deactivate());
+            crashexploded = true;
         }
     }
 
