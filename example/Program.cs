@@ -104,8 +104,7 @@ public static class Game
         GameObject aim = Find("Aim");
         if (aim != null) aim.transform.position = p;
         GameObject aa = GameObject.FindGameObjectWithTag("AA_aim");
-        for (int i = 0; aa != null && i < 10; i++) // its ray starts at TransformPoint(localPosition), which turns with it
-            aa.transform.rotation = Quaternion.LookRotation(p - aa.transform.TransformPoint(aa.transform.localPosition));
+        if (aa != null) aa.transform.rotation = Quaternion.LookRotation(p - aa.transform.position);
     }
 
     static void ShowUi(GameObject o)

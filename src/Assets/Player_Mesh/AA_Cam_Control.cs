@@ -16,6 +16,7 @@ public class AA_Cam_Control: MonoBehaviour {
 	{
 		
 		AA_Cam = GameObject.FindGameObjectWithTag ("Missile_Cam").GetComponent<Camera> ();
+		rotation_desired = transform.localRotation;
 
 
 	}

@@ -96,7 +96,7 @@ public class AntiAirGun : MonoBehaviour {
                 nextfire = Time.time + firerate;
                 GameObject muzzlefla = (GameObject)Instantiate(muzzle, AA_firepoint.transform.position, AA_firepoint.transform.rotation);
                 game_mgr.GetComponent<GamePlaySoundController>().PlayAntiAirGunSound();
-                ray.origin = aa_aim.transform.TransformPoint(aa_aim.transform.localPosition);
+                ray.origin = aa_aim.transform.position;
                 ray.direction = aa_aim.transform.forward;
                 if (Physics.Raycast(ray, out hit,float.PositiveInfinity,shootable))
                 {

@@ -75,10 +75,9 @@ public class Baz_rocket1 : MonoBehaviour {
     void OnTriggerEnter()
     {
 
-        game_manager.GetComponent<Game_Manaer>().toggle_main_cam();
-
         if (exploded == false)
         {
+            game_manager.GetComponent<Game_Manaer>().toggle_main_cam();
             game_manager.GetComponent<GamePlaySoundController>().PlayBombSound();
             GameObject Exp;
 

@@ -148,6 +148,7 @@ public class Check_Point_Tracer : MonoBehaviour {
         Vector3 chkPnt = ReturnLastCheckPoint(currentcheckpoint);
         GameObject regenerate_jack = (GameObject)Instantiate(jack_prefab, chkPnt, Quaternion.identity);
         Destroy(jack,4.0f);
+        jack = regenerate_jack;
     }
 
     public string Get_Level_Title()

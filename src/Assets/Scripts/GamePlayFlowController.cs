@@ -271,7 +271,7 @@ public class GamePlayFlowController : MonoBehaviour
 
     public void FreezeGame()
     {
-        if (MisnPasspanel.activeSelf || pausepanel.activeSelf)
+        if (MisnPasspanel.activeSelf || pausepanel.activeSelf || MisnFailpanel.activeSelf || Gamecompanel.activeSelf)
             Time.timeScale = 0;
     }
 

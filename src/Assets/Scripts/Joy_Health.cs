@@ -36,7 +36,7 @@ public class Joy_Health : MonoBehaviour {
     {
         
 
-        if (damaged)
+        if (damaged && DamageImage != null)
         {
             DamageImage.GetComponent<Image>().color = flashcolor;
         }
@@ -96,7 +96,7 @@ public void ApplyDeadState()
     public void ResetHealth()
 	{
 		currentHealth = startingHealth;
-		healthslider.GetComponent<Slider>().value = 100;
+		healthslider.GetComponent<Slider>().value = currentHealth;
 		interaction_sfx.GetComponent<Interaction_Sfx_Controller>().PlayObjComp();
 	}
 

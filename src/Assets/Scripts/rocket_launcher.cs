@@ -57,7 +57,7 @@ public class rocket_launcher : MonoBehaviour {
     // Update is called once per frame
     void Update () {
 
-        if (  (Vector3.Distance(jack.transform.position, transform.position) < detect_var) && Time.time > nexfire ) {
+        if (  (Vector3.Distance(jack.transform.position, transform.position) < detect_var) && Time.time > nexfire && currenthealth > 0) {
             nexfire = Time.time + firerate;
             Launch_Rocket();
            
@@ -66,9 +66,9 @@ public class rocket_launcher : MonoBehaviour {
     }
 
     private void Launch_Rocket() {
-        TURRET.transform.localRotation = Quaternion.LookRotation(-dir);
         dir = jack.transform.position - transform.position;
         dir.Normalize();
+        TURRET.transform.localRotation = Quaternion.LookRotation(-dir);
         GameObject temp =(GameObject) Instantiate(rocket, firepoint.transform.position, Quaternion.identity);
         temp.transform.rotation = Quaternion.LookRotation(dir);
         temp.GetComponent<Rigidbody>().velocity = dir * fireforce;        

@@ -15,7 +15,7 @@ public class shoottestjhonny : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         if (CrossPlatformInputManager.GetButtonDown("Jump1")) {
-            ray.origin = Aim.transform.TransformPoint(Aim.transform.localPosition);
+            ray.origin = Aim.transform.position;
             ray.direction = Aim.transform.forward;
             Debug.DrawRay(ray.origin, ray.direction, Color.red);
 

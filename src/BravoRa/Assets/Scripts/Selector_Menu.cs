@@ -32,7 +32,7 @@ public class Selector_Menu : MonoBehaviour
         range.text = "80";
         damage.text = "70";
         accuracy.text = "70";
-        Skills_Star.sprite = Star_1;
+        Skills_Star.sprite = Star_3;
         RANGE_Slider.value = 0.8f;
         dAMAGE_Slider.value = 0.7f;
         Accuracy_Slider.value = 0.7f;
