@@ -56,8 +56,9 @@ public static class Game
         switch (w[0])
         {
             case "hold":
+                float seconds = Num(2);
                 CrossPlatformInputManager.SetButtonDown(w[1]);
-                Engine.Run(Num(2));
+                Engine.Run(seconds);
                 CrossPlatformInputManager.SetButtonUp(w[1]);
                 Engine.Frame();
                 break;

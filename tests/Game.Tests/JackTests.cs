@@ -36,7 +36,9 @@ public class JackTests
     {
         Play.Start();
         Play.Level(1);
-        Play.Do("aim L1_Guard", "hold Shoot 1"); // 30 frames held, a shot each 0.1 s
+        Play.Do("aim L1_Guard", "hold Shoot", "wait 1"); // no duration: nothing is held
+        Assert.Equal("40/5", Text("Tbullet"));
+        Play.Do("hold Shoot 1"); // 30 frames held, a shot each 0.1 s
         Assert.Equal("30/5", Text("Tbullet"));
         Play.Do("hold Shoot 3.5");
         Assert.Equal("0/5", Text("Tbullet"));
