@@ -94,7 +94,7 @@ public class AntiAirGun : MonoBehaviour {
             if (Time.time > nextfire)
             {
                 nextfire = Time.time + firerate;
-                GameObject muzzlefla = (GameObject)Instantiate(muzzle, AA_firepoint.transform.position, AA_firepoint.transform.rotation);
+                GameObject muzzlefla = Instantiate(muzzle, AA_firepoint.transform.position, AA_firepoint.transform.rotation);
                 game_mgr.GetComponent<GamePlaySoundController>().PlayAntiAirGunSound();
                 ray.origin = aa_aim.transform.position;
                 ray.direction = aa_aim.transform.forward;

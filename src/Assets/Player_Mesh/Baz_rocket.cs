@@ -57,7 +57,7 @@ public class Baz_rocket : MonoBehaviour {
         {
             game_mgr.GetComponent<GamePlaySoundController>().PlayBombSound();
             GameObject Exp;
-            Exp = (GameObject)Instantiate(explosion, this.transform.position, this.transform.rotation);
+            Exp = Instantiate(explosion, this.transform.position, this.transform.rotation);
             Destroy(Exp, 2);
 
 

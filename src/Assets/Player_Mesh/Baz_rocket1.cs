@@ -41,7 +41,7 @@ public class Baz_rocket1 : MonoBehaviour {
                 exploded = true;
 
                 GameObject Exp;
-                Exp = (GameObject)Instantiate(explosion, this.transform.position, this.transform.rotation);
+                Exp = Instantiate(explosion, this.transform.position, this.transform.rotation);
                 Destroy(Exp, 2);
                 Destroy(this.gameObject, 3);
             }
@@ -81,7 +81,7 @@ public class Baz_rocket1 : MonoBehaviour {
             game_manager.GetComponent<GamePlaySoundController>().PlayBombSound();
             GameObject Exp;
 
-            Exp = (GameObject)Instantiate(explosion, this.transform.position, this.transform.rotation);
+            Exp = Instantiate(explosion, this.transform.position, this.transform.rotation);
             Destroy(Exp, 2);
 
             Collider[] overlaps = Physics.OverlapSphere(transform.position, radius);

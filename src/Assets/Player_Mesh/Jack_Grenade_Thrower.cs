@@ -37,7 +37,7 @@ public class Jack_Grenade_Thrower : MonoBehaviour {
 
     void Throw_Grenade(GameObject prefab)
     {
-        GameObject grenadeobj = (GameObject)Instantiate(prefab, throwpoint.transform.position, throwpoint.transform.rotation);
+        GameObject grenadeobj = Instantiate(prefab, throwpoint.transform.position, throwpoint.transform.rotation);
         grenadeobj.GetComponent<Rigidbody>().velocity = transform.forward * throwforce + Vector3.up * throwup;
         Destroy(grenadeobj, 5);
     }

@@ -229,7 +229,7 @@ public class jack_fire_control : MonoBehaviour {
 
 	void Fire()				
 	{
-		GameObject muzzlefla = (GameObject)Instantiate (muzzle,firepoint.transform.position,firepoint.transform.rotation);
+		GameObject muzzlefla = Instantiate (muzzle,firepoint.transform.position,firepoint.transform.rotation);
 
 		Rotate_To_Fire ();
 
@@ -292,7 +292,7 @@ public class jack_fire_control : MonoBehaviour {
         game_mgr.GetComponent<GamePlaySoundController>().PlayAirStrikeSound();
 
         GameObject Rocket;
-		Rocket = (GameObject)Instantiate(this.Baz_rocket,Baz_firepoint.transform.position,Quaternion.identity);
+		Rocket = Instantiate(this.Baz_rocket,Baz_firepoint.transform.position,Quaternion.identity);
 		Ray r = Camera.main.ScreenPointToRay (Camera.main.WorldToScreenPoint(this.Aim.transform.position));
      
 		

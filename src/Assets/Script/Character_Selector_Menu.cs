@@ -102,7 +102,7 @@ public class Character_Selector_Menu : MonoBehaviour {
 		}
 
 
-		for (int i = 0; i < (int)(characters.Length); i++) {
+		for (int i = 0; i < characters.Length; i++) {
 
 			if (i == charindex) {
 				characters [i].SetActive (true);

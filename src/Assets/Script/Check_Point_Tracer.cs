@@ -146,7 +146,7 @@ public class Check_Point_Tracer : MonoBehaviour {
     public void RegenerateJack()
     {
         Vector3 chkPnt = ReturnLastCheckPoint(currentcheckpoint);
-        GameObject regenerate_jack = (GameObject)Instantiate(jack_prefab, chkPnt, Quaternion.identity);
+        GameObject regenerate_jack = Instantiate(jack_prefab, chkPnt, Quaternion.identity);
         Destroy(jack,4.0f);
         jack = regenerate_jack;
     }

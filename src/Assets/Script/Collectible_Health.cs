@@ -10,7 +10,7 @@ public class Collectible_Health : MonoBehaviour {
     {
         if (col.gameObject.tag == "joy")
         {
-            (col.gameObject).GetComponent<Joy_Health>().Update_Health_On_Collectible(100);
+            col.gameObject.GetComponent<Joy_Health>().Update_Health_On_Collectible(100);
             Destroy(this.gameObject);
         }
     }

@@ -10,7 +10,7 @@ public class Collectible_Key : MonoBehaviour {
     {
         if (col.gameObject.tag == "joy")
         {
-            (col.gameObject).GetComponent<jack_inventory_mgr>().Update_Keys_On_Collection();
+            col.gameObject.GetComponent<jack_inventory_mgr>().Update_Keys_On_Collection();
             Destroy(this.gameObject);
         }
     }

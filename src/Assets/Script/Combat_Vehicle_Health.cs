@@ -38,7 +38,7 @@ public class Combat_Vehicle_Health : MonoBehaviour {
 		}
 
 		currentHealth -= amount;
-        GameObject Effect = (GameObject)Instantiate(hit_effect_v, hitpoint.transform.position, hitpoint.transform.rotation);
+        GameObject Effect = Instantiate(hit_effect_v, hitpoint.transform.position, hitpoint.transform.rotation);
 
 		
 			if(currentHealth <= 0)
@@ -64,7 +64,7 @@ public class Combat_Vehicle_Health : MonoBehaviour {
         GetComponent<Rigidbody>().AddTorque(150.0f, 150.0f, 150.0f);
 
 
-        GameObject explosionobj = (GameObject)Instantiate(explosion, transform.position, transform.rotation);
+        GameObject explosionobj = Instantiate(explosion, transform.position, transform.rotation);
 		Destroy (explosionobj, 2);
         StartCoroutine(Deactivate());
 	}

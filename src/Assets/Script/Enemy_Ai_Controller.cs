@@ -132,7 +132,7 @@ public class Enemy_Ai_Controller : MonoBehaviour
         if (Time.time > nextfire)
         {
 
-            GameObject muzzleflash = (GameObject)Instantiate(FireParticleSystem, fire_point.transform.position, fire_point.transform.rotation);
+            GameObject muzzleflash = Instantiate(FireParticleSystem, fire_point.transform.position, fire_point.transform.rotation);
             nextfire = Time.time + firerate;
             firedir = capsule.transform.position - this.transform.position;
             enemyray.origin = this.transform.position;

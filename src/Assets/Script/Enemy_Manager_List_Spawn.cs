@@ -57,7 +57,7 @@ public class Enemy_Manager_List_Spawn : MonoBehaviour {
     {
         while(enemy_count<point_length)
         {
-            enemy_instantiate = (GameObject) Instantiate (prefab_soldier, spawnPoints[enemy_count].position, spawnPoints[enemy_count].rotation);
+            enemy_instantiate = Instantiate (prefab_soldier, spawnPoints[enemy_count].position, spawnPoints[enemy_count].rotation);
             enemy_instantiate.name=enemy_count.ToString();
             EnemyBaseClass obj = new EnemyBaseClass(enemy_instantiate,enemy_count);
             enemylist.Add(obj);

@@ -443,7 +443,7 @@ public class GamePlayFlowController : MonoBehaviour
 
     private void Blast(Vector3 pos)
     {
-        GameObject destroy = Instantiate(BlastPref, pos, Quaternion.identity) as GameObject;
+        GameObject destroy = Instantiate(BlastPref, pos, Quaternion.identity);
         GetComponent<GamePlaySoundController>().PlayExplosionSound();
         Destroy(destroy, 2f);
     }

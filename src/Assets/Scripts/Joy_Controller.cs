@@ -304,7 +304,7 @@ public class Joy_Controller : MonoBehaviour {
         audiosource.clip = Antiairsound;
         audiosource.Play();
 
-        GameObject instantiateexplosion = (GameObject)Instantiate(antiairexplosion, Heli.transform.position + new Vector3(0,-3,10), Heli.transform.rotation);
+        GameObject instantiateexplosion = Instantiate(antiairexplosion, Heli.transform.position + new Vector3(0,-3,10), Heli.transform.rotation);
 
         Destroy(instantiateexplosion, 0.5f);
 
@@ -352,10 +352,10 @@ public class Joy_Controller : MonoBehaviour {
     void Fire()
     {
        
-        GameObject instantiate1 = (GameObject)Instantiate(bulletprefab, Firepoint.transform.position , Quaternion.identity);
+        GameObject instantiate1 = Instantiate(bulletprefab, Firepoint.transform.position , Quaternion.identity);
         Fire_Dir = maincam.ViewportToWorldPoint(new Vector3(0.5f, 0.5f, 0));
         Debug.Log(Fire_Dir);
-        GameObject instantiateps = (GameObject)Instantiate(particlesystem1, Firepoint.transform.position + new Vector3(0, 0, 0), transform.rotation);
+        GameObject instantiateps = Instantiate(particlesystem1, Firepoint.transform.position + new Vector3(0, 0, 0), transform.rotation);
         instantiateps.transform.localScale = new Vector3(0.01f, 0.01f, 0.01f);
         bulletprefab.GetComponent<bulletscript>().ShootBullet(Fire_Dir, instantiate1.GetComponent<Rigidbody>());
         GetComponent<jack_inventory_mgr>().Update_Bullets_On_Fire(1);
@@ -412,7 +412,7 @@ public class Joy_Controller : MonoBehaviour {
 
     void Fire_Bomb()
     {
-        GameObject instantiate1 = (GameObject)Instantiate(bombprefab, transform.position + new Vector3(0, 0.5f, 0), Quaternion.Euler(90, 0, 0));
+        GameObject instantiate1 = Instantiate(bombprefab, transform.position + new Vector3(0, 0.5f, 0), Quaternion.Euler(90, 0, 0));
 
         GetComponent<jack_inventory_mgr>().Update_Grenades_On_Fire(1);
 

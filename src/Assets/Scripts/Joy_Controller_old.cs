@@ -302,7 +302,7 @@ public class Joy_Controller_old : MonoBehaviour
 		audiosource.clip = Antiairsound;
 		audiosource.Play();
 
-		GameObject antihit = (GameObject)Instantiate(antiairexplosion, Heli.transform.position + new Vector3(0f,-3f,10f), Heli.transform.rotation);
+		GameObject antihit = Instantiate(antiairexplosion, Heli.transform.position + new Vector3(0f,-3f,10f), Heli.transform.rotation);
 		Destroy(antihit, 0.5f);
 		Heli.GetComponent<heli_health>().ApplyDamage(10);
 	}
@@ -348,9 +348,9 @@ public class Joy_Controller_old : MonoBehaviour
 
 	private void Fire()
 		{
-		GameObject bulletobj = (GameObject)Instantiate(bulletprefab, Firepoint.transform.position, Firepoint.transform.rotation);
+		GameObject bulletobj = Instantiate(bulletprefab, Firepoint.transform.position, Firepoint.transform.rotation);
 		Fire_Dir = bulletpoint.transform.position - this.transform.position;
-		GameObject bulletImpact = (GameObject) Instantiate(particlesystem1, Firepoint.transform.position, this.transform.rotation);
+		GameObject bulletImpact = Instantiate(particlesystem1, Firepoint.transform.position, this.transform.rotation);
 		bulletImpact.transform.localScale = new Vector3(0.01f, 0.01f, 0.01f);
 		bulletprefab.GetComponent<bulletscript>().ShootBullet(Fire_Dir, bulletobj.GetComponent<Rigidbody>());
 		GetComponent<jack_inventory_mgr>().Update_Bullets_On_Fire(1);
@@ -394,9 +394,9 @@ public class Joy_Controller_old : MonoBehaviour
 	//Fire via camera viewpoint raycast
 	private void Fire_Cam_Ray()
 	{
-		GameObject bulletImpact = (GameObject) Instantiate(particlesystem1, Firepoint.transform.position, this.transform.rotation);
+		GameObject bulletImpact = Instantiate(particlesystem1, Firepoint.transform.position, this.transform.rotation);
 		bulletImpact.transform.localScale = new Vector3(0.01f, 0.01f, 0.01f);
-		GameObject bulletobjcam = (GameObject)Instantiate(bulletshot, Firepoint.transform.position, Quaternion.identity);
+		GameObject bulletobjcam = Instantiate(bulletshot, Firepoint.transform.position, Quaternion.identity);
 		GetComponent<jack_inventory_mgr>().Update_Bullets_On_Fire(1);
 
         Ray camray = maincam.ScreenPointToRay(ui_im.transform.position);
@@ -455,7 +455,7 @@ public class Joy_Controller_old : MonoBehaviour
 
 	private void Fire_Bomb()
 	{
-		GameObject bombobj = (GameObject)Instantiate(bombprefab, transform.position + new Vector3(0f, 0.5f, 0f), Quaternion.Euler(90,0,0));
+		GameObject bombobj = Instantiate(bombprefab, transform.position + new Vector3(0f, 0.5f, 0f), Quaternion.Euler(90,0,0));
 		GetComponent<jack_inventory_mgr>().Update_Grenades_On_Fire(1);	
 	}
 

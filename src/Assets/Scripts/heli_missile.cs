@@ -38,7 +38,7 @@ public class heli_missile : MonoBehaviour
     {
         if (!exploded) //if missile not exploded by triggering on jacks collider create explosion effect
         {
-            GameObject explosioneffect = Instantiate(explosion, transform.position, transform.rotation) as GameObject;
+            GameObject explosioneffect = Instantiate(explosion, transform.position, transform.rotation);
             Destroy(explosioneffect, 2f);
 
             Collider[] hitColliders = Physics.OverlapSphere(transform.position, radius);

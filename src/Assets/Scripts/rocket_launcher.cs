@@ -69,7 +69,7 @@ public class rocket_launcher : MonoBehaviour {
         dir = jack.transform.position - transform.position;
         dir.Normalize();
         TURRET.transform.localRotation = Quaternion.LookRotation(-dir);
-        GameObject temp =(GameObject) Instantiate(rocket, firepoint.transform.position, Quaternion.identity);
+        GameObject temp =Instantiate(rocket, firepoint.transform.position, Quaternion.identity);
         temp.transform.rotation = Quaternion.LookRotation(dir);
         temp.GetComponent<Rigidbody>().velocity = dir * fireforce;        
    }
@@ -77,7 +77,7 @@ public class rocket_launcher : MonoBehaviour {
     public void ApplyDamage_Rlauncher(int damage) {
         if (currenthealth >0) {
             currenthealth -= damage;
-            GameObject impact = (GameObject)Instantiate(hit_effect_v, RL_hitpoint.transform.position, RL_hitpoint.transform.rotation);
+            GameObject impact = Instantiate(hit_effect_v, RL_hitpoint.transform.position, RL_hitpoint.transform.rotation);
             if (currenthealth <=0) {
                 Apply_Dead_State();
             }
@@ -104,7 +104,7 @@ public class rocket_launcher : MonoBehaviour {
         }
         GetComponent<Rigidbody>().AddExplosionForce(700f, transform.position, 20f);
         GetComponent<Rigidbody>().AddTorque(150f, 180f, 150f);
-        GameObject expl = (GameObject)Instantiate(RL_explosion, transform.position, transform.rotation);
+        GameObject expl = Instantiate(RL_explosion, transform.position, transform.rotation);
         Destroy(expl,2f);
         StartCoroutine(Deactivate());
 

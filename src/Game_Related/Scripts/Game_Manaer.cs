@@ -354,7 +354,7 @@ public class Game_Manaer : MonoBehaviour {
             interactionsfx.GetComponent<Interaction_Sfx_Controller>().PlayAirStrikeRadio();
             GetComponent<GamePlaySoundController>().PlayAirStrikeSound();
             jack.GetComponent<jack_inventory_mgr>().Update_AirStrike_On_Fire();
-            GameObject newobj = (GameObject)Instantiate(Baz_rocket, Airstrikepoint.transform.position, Quaternion.identity);
+            GameObject newobj = Instantiate(Baz_rocket, Airstrikepoint.transform.position, Quaternion.identity);
             dir = (hit.point - Airstrikepoint.transform.position);
             cam_missile = newobj.GetComponent<Camera>();
             newobj.GetComponent<Baz_rocket1>().ShotInDir(dir);

@@ -108,8 +108,8 @@ public class Helicopter_Control: MonoBehaviour
             game_mgr.GetComponent<Objecive_Mgr>().Update_Obj_Status(6, 2);
             GameObject newexplosion;
             GameObject newexplosion1;
-            newexplosion = (GameObject)Instantiate(smoke, transform.position + new Vector3(0, 1, 0), transform.rotation);
-            newexplosion1 = (GameObject)Instantiate(smoke, transform.position + new Vector3(0, 1, 5), transform.rotation);
+            newexplosion = Instantiate(smoke, transform.position + new Vector3(0, 1, 0), transform.rotation);
+            newexplosion1 = Instantiate(smoke, transform.position + new Vector3(0, 1, 5), transform.rotation);
             Destroy(newexplosion, 2f);
             Destroy(newexplosion1, 2f);
             crashed = true;
@@ -131,7 +131,7 @@ public class Helicopter_Control: MonoBehaviour
                 soundplayed = true;
             }
             GameObject newexplosion;
-            newexplosion = (GameObject)Instantiate(crashexplosion, transform.position, transform.rotation);
+            newexplosion = Instantiate(crashexplosion, transform.position, transform.rotation);
             Destroy(newexplosion, 2);
             StartCoroutine(Deactivate());
             crashexploded = true;
@@ -160,7 +160,7 @@ public class Helicopter_Control: MonoBehaviour
     }
     void fire_towards_jack()
     {
-        GameObject missileobj = (GameObject)Instantiate(missile, helifirepoint.transform.position+new Vector3(0,-1,0), helifirepoint.transform.rotation);
+        GameObject missileobj = Instantiate(missile, helifirepoint.transform.position+new Vector3(0,-1,0), helifirepoint.transform.rotation);
         missile.GetComponent<heli_missile>().Fire(jack,missileobj.GetComponent<Rigidbody>(), missileobj.transform);
         missileobj.GetComponent<AudioSource>().Play();
         
