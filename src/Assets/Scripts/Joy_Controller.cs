@@ -355,7 +355,7 @@ public class Joy_Controller : MonoBehaviour {
         GameObject instantiate1 = Instantiate(bulletprefab, Firepoint.transform.position , Quaternion.identity);
         Fire_Dir = maincam.ViewportToWorldPoint(new Vector3(0.5f, 0.5f, 0));
         Debug.Log(Fire_Dir);
-        GameObject instantiateps = Instantiate(particlesystem1, Firepoint.transform.position + new Vector3(0, 0, 0), transform.rotation);
+        GameObject instantiateps = Instantiate(particlesystem1, Firepoint.transform.position, transform.rotation);
         instantiateps.transform.localScale = new Vector3(0.01f, 0.01f, 0.01f);
         bulletprefab.GetComponent<bulletscript>().ShootBullet(Fire_Dir, instantiate1.GetComponent<Rigidbody>());
         GetComponent<jack_inventory_mgr>().Update_Bullets_On_Fire(1);

@@ -455,7 +455,7 @@ public class Joy_Controller_old : MonoBehaviour
 
 	private void Fire_Bomb()
 	{
-		GameObject bombobj = Instantiate(bombprefab, transform.position + new Vector3(0f, 0.5f, 0f), Quaternion.Euler(90,0,0));
+		Instantiate(bombprefab, transform.position + new Vector3(0f, 0.5f, 0f), Quaternion.Euler(90,0,0));
 		GetComponent<jack_inventory_mgr>().Update_Grenades_On_Fire(1);	
 	}
 

@@ -110,7 +110,7 @@ public class enemy_controller : MonoBehaviour
         GameObject tempmuzzle;
         //instantiate a bullet and muzzle flame
         temp = Instantiate(bulletpref, enemy_list_spawn.enemylist[i].enemyobject.transform.position + new Vector3(0f, 0.69f, 0.0f), enemy_list_spawn.enemylist[i].enemyobject.transform.rotation);
-        tempmuzzle = Instantiate(particlemuzzle, temp.transform.position + new Vector3(0, 0, 0), enemy_list_spawn.enemylist[i].enemyobject.transform.rotation);
+        tempmuzzle = Instantiate(particlemuzzle, temp.transform.position, enemy_list_spawn.enemylist[i].enemyobject.transform.rotation);
         bulletpref.GetComponent<bulletscript>().ShootBullet(shootvector, temp.GetComponent<Rigidbody>());
         //below is raycast for bullets
         enemyshootray.origin = enemy_list_spawn.enemylist[i].enemyobject.transform.position;

@@ -77,7 +77,7 @@ public class rocket_launcher : MonoBehaviour {
     public void ApplyDamage_Rlauncher(int damage) {
         if (currenthealth >0) {
             currenthealth -= damage;
-            GameObject impact = Instantiate(hit_effect_v, RL_hitpoint.transform.position, RL_hitpoint.transform.rotation);
+            Instantiate(hit_effect_v, RL_hitpoint.transform.position, RL_hitpoint.transform.rotation);
             if (currenthealth <=0) {
                 Apply_Dead_State();
             }
