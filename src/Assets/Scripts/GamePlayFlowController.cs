@@ -2,6 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using System.Collections;
+using UnityEngine.Audio;
+using UnityStandardAssets.CrossPlatformInput;
 
 public class GamePlayFlowController : MonoBehaviour
 {
@@ -42,7 +44,7 @@ public class GamePlayFlowController : MonoBehaviour
 
     public Sprite Sfx, Mute;
 
-    public UnityEngine.Audio.AudioMixer mixer_game;
+    public AudioMixer mixer_game;
     public bool IsMuted = false;
 
     void Start()
@@ -70,7 +72,7 @@ public class GamePlayFlowController : MonoBehaviour
 
     void Update()
     {
-        if (UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.GetButtonDown("Pause"))
+        if (CrossPlatformInputManager.GetButtonDown("Pause"))
         {
             GetComponent<GamePlaySoundController>().PlayClickSound();
             if (!pausepanel.activeSelf)
@@ -92,7 +94,7 @@ public class GamePlayFlowController : MonoBehaviour
             }
         }
 
-        if (UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.GetButtonDown("Resume_Pause"))
+        if (CrossPlatformInputManager.GetButtonDown("Resume_Pause"))
         {
             GetComponent<GamePlaySoundController>().PlayClickSound();
             if (Pause)
@@ -115,7 +117,7 @@ public class GamePlayFlowController : MonoBehaviour
             }
         }
 
-        if (UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.GetButtonDown("Music_Pause"))
+        if (CrossPlatformInputManager.GetButtonDown("Music_Pause"))
         {
           GetComponent<GamePlaySoundController>().PlayClickSound();
           if (!IsMuted)
@@ -133,7 +135,7 @@ public class GamePlayFlowController : MonoBehaviour
 
         }
 
-        if (UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.GetButtonDown("Menu"))
+        if (CrossPlatformInputManager.GetButtonDown("Menu"))
         {
             GetComponent<GamePlaySoundController>().PlayClickSound();
             if (Pause)
@@ -144,7 +146,7 @@ public class GamePlayFlowController : MonoBehaviour
             SceneManager.LoadScene(0);
         }
 
-        if (UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.GetButtonDown("Retry_Pause"))
+        if (CrossPlatformInputManager.GetButtonDown("Retry_Pause"))
         {
             GetComponent<GamePlaySoundController>().PlayClickSound();
             if(GetComponent<Check_Point_Tracer>().currentcheckpoint == 6)
@@ -167,7 +169,7 @@ public class GamePlayFlowController : MonoBehaviour
             pausepanel.SetActive(false);
         }
 
-        if (UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.GetButtonDown("Retry_Fail"))
+        if (CrossPlatformInputManager.GetButtonDown("Retry_Fail"))
         {
             GetComponent<GamePlaySoundController>().PlayClickSound();
             if (Pause)
@@ -196,7 +198,7 @@ public class GamePlayFlowController : MonoBehaviour
             GetComponent<Check_Point_Tracer>().jack.GetComponent<Joy_Health>().ResetHealth();
         }
 
-        if (UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.GetButtonDown("Retry_Pass"))
+        if (CrossPlatformInputManager.GetButtonDown("Retry_Pass"))
         {
             GetComponent<GamePlaySoundController>().PlayClickSound();
             if (Pause)
@@ -218,7 +220,7 @@ public class GamePlayFlowController : MonoBehaviour
             }
         }
 
-        if (UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.GetButtonDown("Continue_Pass"))
+        if (CrossPlatformInputManager.GetButtonDown("Continue_Pass"))
         {
             GetComponent<GamePlaySoundController>().PlayClickSound();
             if (Pause)
@@ -238,19 +240,19 @@ public class GamePlayFlowController : MonoBehaviour
             }
         }
 
-        if (UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.GetButtonDown("Quit_Comp"))
+        if (CrossPlatformInputManager.GetButtonDown("Quit_Comp"))
         {
             GetComponent<GamePlaySoundController>().PlayClickSound();
             Application.Quit();
         }
 
-        if (UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.GetButtonDown("Quit_Pass"))
+        if (CrossPlatformInputManager.GetButtonDown("Quit_Pass"))
         {
             GetComponent<GamePlaySoundController>().PlayClickSound();
             Application.Quit();
         }
 
-        if (UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.GetButtonDown("Back_Settings"))
+        if (CrossPlatformInputManager.GetButtonDown("Back_Settings"))
         {
             GetComponent<GamePlaySoundController>().PlayClickSound();
             Activate_Help_Panel(false);
@@ -261,7 +263,7 @@ public class GamePlayFlowController : MonoBehaviour
             }
         }
 
-        if (UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.GetButtonDown("Help"))
+        if (CrossPlatformInputManager.GetButtonDown("Help"))
         {
             GetComponent<GamePlaySoundController>().PlayClickSound();
             Activate_Help_Panel(true);

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 [RequireComponent(typeof(AudioSource))]
 public class Helicopter_Control: MonoBehaviour
@@ -138,7 +139,7 @@ public class Helicopter_Control: MonoBehaviour
         }
     }
 
-    public System.Collections.IEnumerator Deactivate()
+    public IEnumerator Deactivate()
     {
         yield return new WaitForSeconds(4f);
         gameObject.SetActive(false);
@@ -165,7 +166,7 @@ public class Helicopter_Control: MonoBehaviour
         missileobj.GetComponent<AudioSource>().Play();
         
     }
-    public System.Collections.IEnumerator DelayShoot()
+    public IEnumerator DelayShoot()
     {
         yield return new WaitForSeconds(2f);
     }
