@@ -99,10 +99,10 @@ public class jack_inventory_mgr : MonoBehaviour {
         Keys++;
     }
 
-    public void Update_Bullets_On_Fire(int bulls) {
+    public void Update_Bullets_On_Fire(int bullets) {
     }
 
-    public void Update_Grenades_On_Fire(int gr) {
+    public void Update_Grenades_On_Fire(int grenades) {
     }
 
     public void PlayReloadSoundAnim() {

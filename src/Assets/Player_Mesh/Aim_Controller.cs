@@ -9,7 +9,7 @@ public class Aim_Controller : MonoBehaviour {
 	private float h_2;
 	private float v_2;
     public float aimspeed = 0.9f;
-	Vector3 desirespos;
+	Vector3 desiredpos;
     public GameObject Bpoint;
     public GameObject jack;
 	

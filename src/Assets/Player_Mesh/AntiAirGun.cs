@@ -94,7 +94,7 @@ public class AntiAirGun : MonoBehaviour {
             if (Time.time > nextfire)
             {
                 nextfire = Time.time + firerate;
-                GameObject muzzlefla = Instantiate(muzzle, AA_firepoint.transform.position, AA_firepoint.transform.rotation);
+                GameObject muzzleflash = Instantiate(muzzle, AA_firepoint.transform.position, AA_firepoint.transform.rotation);
                 game_mgr.GetComponent<GamePlaySoundController>().PlayAntiAirGunSound();
                 ray.origin = aa_aim.transform.position;
                 ray.direction = aa_aim.transform.forward;
@@ -109,7 +109,7 @@ public class AntiAirGun : MonoBehaviour {
 
                 }
 
-                Destroy(muzzlefla, 0.2f);
+                Destroy(muzzleflash, 0.2f);
 
             }
 
@@ -140,11 +140,11 @@ public class AntiAirGun : MonoBehaviour {
     }
 
 
-    void OnTriggerExit(Collider hit1)
+    void OnTriggerExit(Collider hit)
     {
 
 
-        if (hit1.gameObject.CompareTag("joy"))
+        if (hit.gameObject.CompareTag("joy"))
         {
 
             aa_button.SetActive(false);

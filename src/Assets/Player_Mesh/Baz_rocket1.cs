@@ -11,7 +11,7 @@ public class Baz_rocket1 : MonoBehaviour {
     public Vector3 direction;
     public GameObject game_manager;
 
-    private Vector3 desrired_position;
+    private Vector3 desired_position;
 
     void Start()
     {
@@ -26,8 +26,8 @@ public class Baz_rocket1 : MonoBehaviour {
 
         if (move)
         {
-            desrired_position = transform.position + direction * Time.deltaTime * force;
-            transform.position = Vector3.Lerp(transform.position, desrired_position, 1.0f);
+            desired_position = transform.position + direction * Time.deltaTime * force;
+            transform.position = Vector3.Lerp(transform.position, desired_position, 1.0f);
         }
 
 

@@ -14,13 +14,13 @@ public class BrrlsBazTgr : MonoBehaviour {
 
 	}
 
-	void OnTriggerExit(Collider hit1)
+	void OnTriggerExit(Collider hit)
 	{
 
 
-		if (hit1.gameObject.CompareTag ("joy"))
+		if (hit.gameObject.CompareTag ("joy"))
 		{
-			hit1.GetComponent<jack_fire_control> ().SwitchToCurrentWeapon ();
+			hit.GetComponent<jack_fire_control> ().SwitchToCurrentWeapon ();
 		}
 
 

@@ -229,7 +229,7 @@ public class jack_fire_control : MonoBehaviour {
 
 	void Fire()				
 	{
-		GameObject muzzlefla = Instantiate (muzzle,firepoint.transform.position,firepoint.transform.rotation);
+		GameObject muzzleflash = Instantiate (muzzle,firepoint.transform.position,firepoint.transform.rotation);
 
 		Rotate_To_Fire ();
 
@@ -274,7 +274,7 @@ public class jack_fire_control : MonoBehaviour {
 
 		}
 
-		Destroy (muzzlefla, 0.2f);
+		Destroy (muzzleflash, 0.2f);
 
 
 }

@@ -61,9 +61,9 @@ public class Character_Selector_Menu : MonoBehaviour {
 			gamedataholdr.GetComponent<GameDataHolder>().SaveSelectedCharacter(globalcharindex);
 		}
 	}
-	void SwitchCharacter(bool FORB)
+	void SwitchCharacter(bool forward)
 	{
-		if (FORB) {
+		if (forward) {
 			charindex++;
 		} else {
 			charindex--;

@@ -30,7 +30,7 @@ public class Combat_Vehicle_Health : MonoBehaviour {
 		ResetCVHealth();
 	}
 
-	public void ApplyDamage (int amount,Vector3 hitttpoint)
+	public void ApplyDamage (int amount,Vector3 hitposition)
 	{
 		if(currentHealth <= 0)
 		{

@@ -35,9 +35,9 @@ public class Designator_Trigger : MonoBehaviour {
             }
         }
     }
-    void OnTriggerExit(Collider hit1)
+    void OnTriggerExit(Collider hit)
     {
-        if (hit1.gameObject.tag == "joy")
+        if (hit.gameObject.tag == "joy")
         {
             SniperScope.SetActive(false);
             Jhonny_handsome.SetActive(true);

@@ -19,9 +19,9 @@ public class Door_control : MonoBehaviour
         }
        
     }
-    void OnTriggerExit(Collider hit1)
+    void OnTriggerExit(Collider hit)
     {
-        if (hit1.gameObject.CompareTag("joy"))
+        if (hit.gameObject.CompareTag("joy"))
         {
             game_mgr.GetComponent<Game_Manaer>().Deactivate_Interaction();
 

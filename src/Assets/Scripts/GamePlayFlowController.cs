@@ -305,7 +305,7 @@ public class GamePlayFlowController : MonoBehaviour
         FreezeGame();
     }
 
-    public void ActivateMsnPassPanel(int lasttlevel, bool pass)
+    public void ActivateMsnPassPanel(int lastlevel, bool pass)
     {
         FadeIn();
         if (pass)
@@ -337,7 +337,7 @@ public class GamePlayFlowController : MonoBehaviour
                 text_title.text = "Level Completed";
 
                 medal_image.gameObject.SetActive(true);
-                switch (lasttlevel)
+                switch (lastlevel)
                 {
                     case 1:
                         Score += 1000;
@@ -445,9 +445,9 @@ public class GamePlayFlowController : MonoBehaviour
 
     private void Blast(Vector3 pos)
     {
-        GameObject destroy = Instantiate(BlastPref, pos, Quaternion.identity);
+        GameObject blast = Instantiate(BlastPref, pos, Quaternion.identity);
         GetComponent<GamePlaySoundController>().PlayExplosionSound();
-        Destroy(destroy, 2f);
+        Destroy(blast, 2f);
     }
 
     public void IdleToFadeIn()

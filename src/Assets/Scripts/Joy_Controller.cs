@@ -352,12 +352,12 @@ public class Joy_Controller : MonoBehaviour {
     void Fire()
     {
        
-        GameObject instantiate1 = Instantiate(bulletprefab, Firepoint.transform.position , Quaternion.identity);
+        GameObject bulletobj = Instantiate(bulletprefab, Firepoint.transform.position , Quaternion.identity);
         Fire_Dir = maincam.ViewportToWorldPoint(new Vector3(0.5f, 0.5f, 0));
         Debug.Log(Fire_Dir);
-        GameObject instantiateps = Instantiate(particlesystem1, Firepoint.transform.position, transform.rotation);
-        instantiateps.transform.localScale = new Vector3(0.01f, 0.01f, 0.01f);
-        bulletprefab.GetComponent<bulletscript>().ShootBullet(Fire_Dir, instantiate1.GetComponent<Rigidbody>());
+        GameObject bulletImpact = Instantiate(particlesystem1, Firepoint.transform.position, transform.rotation);
+        bulletImpact.transform.localScale = new Vector3(0.01f, 0.01f, 0.01f);
+        bulletprefab.GetComponent<bulletscript>().ShootBullet(Fire_Dir, bulletobj.GetComponent<Rigidbody>());
         GetComponent<jack_inventory_mgr>().Update_Bullets_On_Fire(1);
 
         if (Physics.Raycast(Fire_Dir, maincam.transform.forward, out shoothit, rayrange))
@@ -406,17 +406,17 @@ public class Joy_Controller : MonoBehaviour {
 
         }
           
-        Destroy(instantiateps, 0.2f);
+        Destroy(bulletImpact, 0.2f);
 
     }
 
     void Fire_Bomb()
     {
-        GameObject instantiate1 = Instantiate(bombprefab, transform.position + new Vector3(0, 0.5f, 0), Quaternion.Euler(90, 0, 0));
+        GameObject bombobj = Instantiate(bombprefab, transform.position + new Vector3(0, 0.5f, 0), Quaternion.Euler(90, 0, 0));
 
         GetComponent<jack_inventory_mgr>().Update_Grenades_On_Fire(1);
 
-        Destroy(instantiate1, 5);
+        Destroy(bombobj, 5);
     }
 
     void Apply_Dead_State()

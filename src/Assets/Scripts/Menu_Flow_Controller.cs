@@ -152,7 +152,7 @@ public class Menu_Flow_Controller : MonoBehaviour
             GetComponent<Menu_Sound_Controller>().source_menu.enabled = false;
             loading_panel.SetActive(true);
             level_panel.SetActive(false);
-            StartCoroutine(Loadbycouritine(1));
+            StartCoroutine(Loadbycoroutine(1));
         }
         else if (CrossPlatformInputManager.GetButtonDown("Settings_Menu"))
         {
@@ -211,7 +211,7 @@ public class Menu_Flow_Controller : MonoBehaviour
             currentActivity.Call("startActivity", intentObject);
         }
     }
-    IEnumerator Loadbycouritine(int sceneindex)
+    IEnumerator Loadbycoroutine(int sceneindex)
     {
         yield return new WaitForSeconds(0.2f);
         AsyncOperation operation = SceneManager.LoadSceneAsync(sceneindex);

@@ -63,9 +63,9 @@ public class Selector_Menu : MonoBehaviour
         }
     }
 
-    void SwitchWeapon(bool FORB) //switch through all weapons in weapons array
+    void SwitchWeapon(bool forward) //switch through all weapons in weapons array
     {
-        if (FORB)
+        if (forward)
         {
             weaponindex++;
         }

@@ -6,7 +6,7 @@ public class Soldier_guard : MonoBehaviour
     public GameObject capsule;
     public GameObject game_mgr;
     public float distance;
-    private int friendly_1;
+    private int friendly;
     private float nextfire;
     public Ray enemyray;
     public RaycastHit hit;
@@ -20,7 +20,7 @@ public class Soldier_guard : MonoBehaviour
     public Animator animator;
     public Transform fire_point;
     public GameObject FireParticleSystem;
-    Quaternion Orignal_rotation;
+    Quaternion Original_rotation;
 
 //difficulty is used to set the detection distance and damage of jacks bullets
 
@@ -31,8 +31,8 @@ public class Soldier_guard : MonoBehaviour
     {
 
         animator = GetComponent<Animator>();
-        friendly_1 = LayerMask.GetMask("Friendly");
-        Orignal_rotation = transform.rotation;
+        friendly = LayerMask.GetMask("Friendly");
+        Original_rotation = transform.rotation;
 
       
         game_mgr = GameObject.FindGameObjectWithTag("Game_manager");
@@ -79,7 +79,7 @@ public class Soldier_guard : MonoBehaviour
         else
         {
             Isshooting = false;
-            transform.rotation = Orignal_rotation;
+            transform.rotation = Original_rotation;
         }
 
         
@@ -95,11 +95,11 @@ public class Soldier_guard : MonoBehaviour
             
             nextfire = Time.time + firerate;
             
-            GameObject temp = Instantiate(FireParticleSystem, fire_point.transform.position, fire_point.transform.rotation);// instatiate muzzle particle of soldier
+            GameObject muzzleflash = Instantiate(FireParticleSystem, fire_point.transform.position, fire_point.transform.rotation);// instatiate muzzle particle of soldier
             firedir = capsule.transform.position - transform.position;
             enemyray.origin = fire_point.transform.position;
             enemyray.direction = firedir;
-            if (Physics.Raycast(enemyray.origin, firedir,out hit, rayrange, friendly_1)) //detect shots to jacks colliders
+            if (Physics.Raycast(enemyray.origin, firedir,out hit, rayrange, friendly)) //detect shots to jacks colliders
             {
                 if (hit.collider.gameObject != null)
                 {                    
@@ -111,7 +111,7 @@ public class Soldier_guard : MonoBehaviour
                     }
                 }
             }
-            Destroy(temp, 0.3f);// remove muzzle particle to reduce memory utilization
+            Destroy(muzzleflash, 0.3f);// remove muzzle particle to reduce memory utilization
 
         }
     }

@@ -106,12 +106,12 @@ public class enemy_controller : MonoBehaviour
 
     void Fire(int i,Vector3 shootvector)
     {
-        GameObject temp;
-        GameObject tempmuzzle;
+        GameObject bulletobj;
+        GameObject muzzleflash;
         //instantiate a bullet and muzzle flame
-        temp = Instantiate(bulletpref, enemy_list_spawn.enemylist[i].enemyobject.transform.position + new Vector3(0f, 0.69f, 0.0f), enemy_list_spawn.enemylist[i].enemyobject.transform.rotation);
-        tempmuzzle = Instantiate(particlemuzzle, temp.transform.position, enemy_list_spawn.enemylist[i].enemyobject.transform.rotation);
-        bulletpref.GetComponent<bulletscript>().ShootBullet(shootvector, temp.GetComponent<Rigidbody>());
+        bulletobj = Instantiate(bulletpref, enemy_list_spawn.enemylist[i].enemyobject.transform.position + new Vector3(0f, 0.69f, 0.0f), enemy_list_spawn.enemylist[i].enemyobject.transform.rotation);
+        muzzleflash = Instantiate(particlemuzzle, bulletobj.transform.position, enemy_list_spawn.enemylist[i].enemyobject.transform.rotation);
+        bulletpref.GetComponent<bulletscript>().ShootBullet(shootvector, bulletobj.GetComponent<Rigidbody>());
         //below is raycast for bullets
         enemyshootray.origin = enemy_list_spawn.enemylist[i].enemyobject.transform.position;
         enemyshootray.direction = enemy_list_spawn.enemylist[i].enemyobject.transform.forward;
@@ -135,8 +135,8 @@ public class enemy_controller : MonoBehaviour
                 }
             }
 
-        Destroy(temp, 1.2f); //destroy bullets after 1.2 seconds
-        Destroy(tempmuzzle, .8f);
+        Destroy(bulletobj, 1.2f); //destroy bullets after 1.2 seconds
+        Destroy(muzzleflash, .8f);
 
     }
 

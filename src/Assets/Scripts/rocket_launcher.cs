@@ -69,9 +69,9 @@ public class rocket_launcher : MonoBehaviour {
         dir = jack.transform.position - transform.position;
         dir.Normalize();
         TURRET.transform.localRotation = Quaternion.LookRotation(-dir);
-        GameObject temp =Instantiate(rocket, firepoint.transform.position, Quaternion.identity);
-        temp.transform.rotation = Quaternion.LookRotation(dir);
-        temp.GetComponent<Rigidbody>().velocity = dir * fireforce;        
+        GameObject rocketobj = Instantiate(rocket, firepoint.transform.position, Quaternion.identity);
+        rocketobj.transform.rotation = Quaternion.LookRotation(dir);
+        rocketobj.GetComponent<Rigidbody>().velocity = dir * fireforce;        
    }
 
     public void ApplyDamage_Rlauncher(int damage) {
