@@ -1,4 +1,4 @@
-// The start: registers the two scenes, loads the menu, runs typed commands (PLAN.md, "The start").
+// The start: registers the two scenes, loads the menu, runs typed commands.
 using System.Collections;
 using System.Globalization;
 using System.IO;

@@ -1,4 +1,4 @@
-// Enemies, gunship and the end (J18–J23), played as a player plays them.
+// Enemies, gunship and the end, played as a player plays them.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;

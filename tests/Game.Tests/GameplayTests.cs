@@ -1,4 +1,4 @@
-// The gameplay scene's flow (J8–J13) and the way back to the menu (J1), pressed as a player presses them.
+// The gameplay scene's flow and the way back to the menu, pressed as a player presses them.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,4 +1,4 @@
-// Jack's jobs (J14–J17, J24, J25): weapons, grenades, airstrike, health, moving, the older controllers.
+// Jack: weapons, grenades, airstrike, health, moving, the older controllers.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;

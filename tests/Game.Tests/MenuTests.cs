@@ -1,4 +1,4 @@
-// The menu scene's jobs (J1–J7), pressed as a player presses them.
+// The menu scene, pressed as a player presses it.
 using UnityEngine;
 using UnityEngine.Audio;
 using UnityEngine.UI;
